@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace LogConsole.Appenders
+{
+    /// <summary>
+    /// Has no members and is not used by the classes shown.
+    /// </summary>
+    class TextBoxConsoleContext
+    {
+    }
+}
