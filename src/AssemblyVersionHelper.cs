@@ -12,18 +12,11 @@ public static class AssemblyVersionHelper
         var assembly = Assembly.GetExecutingAssembly();
         var version = assembly.GetName().Version;
         var name = assembly.GetName().Name;
-        object attr = null;
-        
-        var attris = assembly.GetCustomAttributes(typeof(AssemblyCompanyAttribute), true);
-
-        if (attris.Length != 0)
-        {
-            attr = attris[0];
-        }
+        var attributes = assembly.GetCustomAttributes(typeof(AssemblyCompanyAttribute), true);
 
         // A missing company attribute leaves the publisher part empty rather than failing the
         // format.
-        var company = ((AssemblyCompanyAttribute)attr)?.Company ?? "";
+        var company = attributes.Length != 0 ? ((AssemblyCompanyAttribute)attributes[0]).Company : "";
         
         return string.Format(
             CultureInfo.InvariantCulture,
