@@ -20,13 +20,12 @@ public static class AssemblyVersionHelper
         
         return string.Format(
             CultureInfo.InvariantCulture,
-            string.Format(
-                "{0} v{1}.{2}.{3}.{4} - {5}",
-                name,
-                version.Major,
-                version.Minor,
-                version.Build,
-                version.Revision,
-                company));
+            "{0} v{1}.{2}.{3}.{4} - {5}",
+            name,
+            version.Major,
+            version.Minor,
+            version.Build,
+            version.Revision,
+            company);
     }
 }
